@@ -1,0 +1,14 @@
+using System.Web;
+using System.Web.Optimization;
+
+namespace CoreWeb
+{
+    public class BundleConfig
+    {
+        // For more information on bundling, visit http://go.microsoft.com/fwlink/?LinkId=301862
+        public static void RegisterBundles(BundleCollection bundles)
+        {
+            ;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Web;
+
+using VBM.Repository.VBMBase;
+using VBM.Repository.VBMCompany;
+
+namespace CoreWeb.Models
+{
+    public class UserPartenerModel
+    {
+        public User user { get; set; }
+        public Partner partener { get; set; }
+        public string user_type { get; set; }
+
+        public List<PunctLucru> punctelucru { get; set; }
+    }
+}
