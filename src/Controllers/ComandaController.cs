@@ -5,7 +5,6 @@ using System.Web.Mvc;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using VBM.Base.Business.MaintainNomenclator;
 using VBM.Base.Business.MaintainMedia;
 using VBM.Base.Business.MaintainUser;
 using VBM.Base.Business.MaintainPartner;
@@ -15,7 +14,6 @@ using CoreWeb.MaintainWeb;
 using VBM.Repository;
 using VBM.Repository.VBMBase;
 using VBM.Repository.VBMCompany;
-using VBM.Repository.VBMDTO;
 
 namespace CoreWeb.Controllers
 {

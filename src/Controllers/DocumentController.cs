@@ -1,6 +1,5 @@
 using System;
 using System.Web.Mvc;
-using EVLAVIK.Base.Business.MaintainDocument;
 using System.Collections.Generic;
 
 namespace CoreWeb.Controllers
@@ -11,11 +10,11 @@ namespace CoreWeb.Controllers
         public ActionResult Documente(int tip, string status_style)
         {
             SServer.PrepareCacheUI(Request);
-            List<EVLAVIK.Repository.EVLAVIKCompany.GestiuneDocument> list = new List<EVLAVIK.Repository.EVLAVIKCompany.GestiuneDocument>();
+            List<VBM.Repository.VBMCompany.GestiuneDocument> list = new List<VBM.Repository.VBMCompany.GestiuneDocument>();
 
             int status = CoreWeb.MaintainWeb.HelperData.ConvertInt(status_style);
 
-            EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
+            VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
 
             if (status != 0)
             {
@@ -42,7 +41,7 @@ namespace CoreWeb.Controllers
         public ActionResult Detalii(int id)
         {
             SServer.PrepareCacheUI(Request);
-            EVLAVIK.Repository.EVLAVIKCompany.GestiuneDocument doc = new EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility().GetDocumentByID(id);
+            VBM.Repository.VBMCompany.GestiuneDocument doc = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility().GetDocumentByID(id);
 
             string lista = Newtonsoft.Json.JsonConvert.SerializeObject(doc);
             return Content(lista);
@@ -51,7 +50,7 @@ namespace CoreWeb.Controllers
         public ActionResult ListaDeDetalii(int partner_id, int status)
         {
             SServer.PrepareCacheUI(Request);
-            List<EVLAVIK.Repository.EVLAVIKCompany.GestiuneDocumentDetaliu> doc = new List<EVLAVIK.Repository.EVLAVIKCompany.GestiuneDocumentDetaliu>();
+            List<VBM.Repository.VBMCompany.GestiuneDocumentDetaliu> doc = new List<VBM.Repository.VBMCompany.GestiuneDocumentDetaliu>();
             string lista = Newtonsoft.Json.JsonConvert.SerializeObject(doc);
             return Content(lista);
         }
@@ -67,7 +66,7 @@ namespace CoreWeb.Controllers
                 int cantitate = CoreWeb.MaintainWeb.HelperData.ConvertInt(Request.Form["cantitate"]);
                 int article_id = CoreWeb.MaintainWeb.HelperData.ConvertInt(Request.Form["article_id"]);
 
-                EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
+                VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
             }
             catch (Exception ex)
             {
@@ -86,7 +85,7 @@ namespace CoreWeb.Controllers
 
             try
             {
-                EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
+                VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
             }
             catch (Exception ex)
             {
@@ -104,7 +103,7 @@ namespace CoreWeb.Controllers
 
             try
             {
-                EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new EVLAVIK.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
+                VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility docUtil = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
             }                   
             catch (Exception ex)
             {

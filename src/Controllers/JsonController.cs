@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using VBM.Base.Business.MaintainNomenclator;
 
 using VBM.Base.Business.MaintainMedia;
 

@@ -2,8 +2,8 @@ using CoreWeb.Models;
 using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
-using EVLAVIK.Base.Business.MaintainPartner;
-using EVLAVIK.Repository.EVLAVIKCompany;
+using VBM.Base.Business.MaintainPartner;
+using VBM.Repository.VBMCompany;
 
 namespace CoreWeb.Controllers
 {
@@ -64,7 +64,7 @@ namespace CoreWeb.Controllers
                     int ai_tara = CoreWeb.MaintainWeb.HelperData.ConvertInt(Request.Form["tara"]);
                     string ai_localitate = Request.Form["localitate"];
                     string ai_judet = Request.Form["judet"];
-                    partner.ID_CityCatalog = new EVLAVIK.Base.Business.MaintainCity.CityUtility().AddCity(ai_localitate, ai_judet, ai_tara);
+                    partner.ID_CityCatalog = new VBM.Base.Business.MaintainCity.CityUtility().AddCity(ai_localitate, ai_judet, ai_tara);
                 }
 
                 if (!id.HasValue)

@@ -2,9 +2,9 @@ using CoreWeb.Models;
 using System;
 using System.Data;
 using System.Web.Mvc;
-using EVLAVIK.Base.Business.MaintainPartner;
-using EVLAVIK.Base.Business.MaintainPuncteLucru;
-using EVLAVIK.Repository.EVLAVIKCompany;
+using VBM.Base.Business.MaintainPartner;
+using VBM.Base.Business.MaintainPuncteLucru;
+using VBM.Repository.VBMCompany;
 
 namespace CoreWeb.Controllers
 {

@@ -2,11 +2,11 @@ using CoreWeb.Models;
 using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
-using EVLAVIK.Base.Business.MaintainPartner;
-using EVLAVIK.Base.Business.MaintainPuncteLucru;
-using EVLAVIK.Base.Business.MaintainUser;
-using EVLAVIK.Repository.EVLAVIKBase;
-using EVLAVIK.Repository.EVLAVIKCompany;
+using VBM.Base.Business.MaintainPartner;
+using VBM.Base.Business.MaintainPuncteLucru;
+using VBM.Base.Business.MaintainUser;
+using VBM.Repository.VBMBase;
+using VBM.Repository.VBMCompany;
 
 namespace CoreWeb.Controllers
 {

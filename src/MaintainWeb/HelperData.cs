@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Web;
-using VBM.Repository.VBMDTO;
 
 // Others
 using System.IO;

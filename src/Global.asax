@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CoreWeb.MvcApplication" Language="C#" %>
