@@ -8,6 +8,7 @@ namespace CoreWeb
     {
         public string status { get; set; }
         public bool error { get; set; }
+        [JsonIgnore]
         public Exception exception { get; set; }
         public string message { get; set; } // Este mesajul Detaliat de raspuns
         public object obj { get; set; } // Contine obiectele DTO

@@ -44,7 +44,7 @@ namespace CoreWeb.Controllers
                 partner.CI = Request.Form["ci"];
                 partner.TVACode = tva;
                 partner.CIF = Request.Form["cif"];
-                if (tva.Length == 2) partner.PayerTVA = true; // platitor tva
+                partner.PayerTVA = tva.Length == 2; // platitor tva
 
                 partner.ID_CityCatalog = localitate;
                 partner.Address = Request.Form["adresa1"];

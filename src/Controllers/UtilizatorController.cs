@@ -18,6 +18,7 @@ namespace CoreWeb.Controllers
             SServer.PrepareCacheUI(Request);
 
             User user = UserUtility.GetUserbyUserId(id);
+            if (user == null) return HttpNotFound();
             Partner partner = null;
             List<PunctLucru> puncteLucru = null;
 
@@ -60,22 +61,24 @@ namespace CoreWeb.Controllers
                 r.AddStatus("edited");
             }
 
-            user.UserName = Request.Form["email"];
-            user.Password = UserUtility.CryptographyPasswordGetSha1("test123");
-            user.FirstName = Request.Form["prenume"];
-            user.LastName = Request.Form["nume"];
-            user.Email = Request.Form["email"];
-            user.Description = Request.Form["description"];
-            user.ID_Language = 9;
-            user.ID_Department = 1;
-            user.ID_Partner = partner_id;
-            user.Sex = CoreWeb.MaintainWeb.HelperData.ConvertBool(Request.Form["sex"]);
-            user.Position = Request.Form["functia"];
-            user.Phone = Request.Form["telefon"];
-            user.PhoneNetwork = Request.Form["retea"];
-            user.WorkDate = Convert.ToDateTime(Request.Form["work_date"]);
             try
             {
+                user.UserName = Request.Form["email"];
+                // an edit without a new password keeps the one stored
+                string parola = Request.Form["parola"];
+                user.Password = id.HasValue && string.IsNullOrEmpty(parola) ? UserUtility.GetUserbyUserId(id.Value).Password : UserUtility.CryptographyPasswordGetSha1(parola);
+                user.FirstName = Request.Form["prenume"];
+                user.LastName = Request.Form["nume"];
+                user.Email = Request.Form["email"];
+                user.Description = Request.Form["description"];
+                user.ID_Language = 9;
+                user.ID_Department = 1;
+                user.ID_Partner = partner_id;
+                user.Sex = CoreWeb.MaintainWeb.HelperData.ConvertBool(Request.Form["sex"]);
+                user.Position = Request.Form["functia"];
+                user.Phone = Request.Form["telefon"];
+                user.PhoneNetwork = Request.Form["retea"];
+                user.WorkDate = Convert.ToDateTime(Request.Form["work_date"]);
                 int set_user = UserUtility.AddEditUser(user);
                 r.AddSuccessResult(user);
             }

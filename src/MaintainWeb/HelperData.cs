@@ -46,12 +46,12 @@ namespace CoreWeb.MaintainWeb
                 if (is_image)
                 {
                     xxx = DateTime.Now.ToString("ddHHmmss");
-                    fileName = string.Format("{0}_{1}_{2}", object_id.ToString(), xxx, file.FileName.Replace(" ", "-").ToLower());
+                    fileName = string.Format("{0}_{1}_{2}", object_id.ToString(), xxx, Path.GetFileName(file.FileName).Replace(" ", "-").ToLower());
                 }
-                // pt restul fisierelor pastram numele original
+                // pt restul fisierelor pastram numele original, cu id-ul si momentul in fata ca sa nu se suprascrie
                 else
                 {
-                    fileName = file.FileName.Replace(" ", "-").ToLower();
+                    fileName = string.Format("{0}_{1}_{2}", object_id.ToString(), DateTime.Now.ToString("ddHHmmss"), Path.GetFileName(file.FileName).Replace(" ", "-").ToLower());
                 }
 
                 // generare net path
@@ -69,8 +69,10 @@ namespace CoreWeb.MaintainWeb
                 {
                     System.Threading.Thread.Sleep(200);
                     img = Image.FromFile(path2);
-                    img2 = img.GetThumbnailImage(1200, 1200, null, IntPtr.Zero);
+                    img2 = resizeImage(img, new Size(1200, 1200));
                     img2.Save(path2 + ".min.jpg");
+                    img2.Dispose();
+                    img.Dispose();
 
                     if (need_thumb)
                         CreateThumb(media_path);
@@ -94,6 +96,8 @@ namespace CoreWeb.MaintainWeb
             if (!Directory.Exists(pathOUTFolder)) Directory.CreateDirectory(pathOUTFolder);
             
             image.Save(pathOUT);
+            image.Dispose();
+            image1.Dispose();
         }
 
         /// <summary>
@@ -128,7 +132,7 @@ namespace CoreWeb.MaintainWeb
             }
             else
             {
-                nPercent = Math.Max(nPercentH, nPercentW);
+                nPercent = Math.Min(Math.Max(nPercentH, nPercentW), 1);
                 destY = (Height - (sourceHeight * nPercent)) / 2;
                 destX = (Width - (sourceWidth * nPercent)) / 2;
             }

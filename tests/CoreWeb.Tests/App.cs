@@ -5,9 +5,6 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// CacheUI.Instance.CurrentUser is one for the whole program: requests must not overlap.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace CoreWeb.Tests
 {
     /// <summary>
@@ -53,7 +50,7 @@ namespace CoreWeb.Tests
 
         public static int AddUser(string email, int partner)
         {
-            string form = string.Format("email={0}&prenume=Ana&nume=Pop&sex=1&work_date=2024-05-06&partner_id={1}", email, partner);
+            string form = string.Format("email={0}&parola=test123&prenume=Ana&nume=Pop&sex=1&work_date=2024-05-06&partner_id={1}", email, partner);
             return (int)Ok("Utilizator/AddEditUser", form)["obj"]["ID_User"];
         }
 

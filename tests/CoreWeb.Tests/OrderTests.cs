@@ -28,6 +28,10 @@ namespace CoreWeb.Tests
             Assert.NotEqual(first, second);
             Assert.Equal(new[] { 11, 12 }, App.Ids(App.Get("Document/Detalii/" + first)["Details"], "ID_Specific"));
             Assert.Equal(new[] { 13 }, App.Ids(App.Get("Document/Detalii/" + second)["Details"], "ID_Specific"));
+
+            var withoutUser = App.Post("Comanda/AddToComanda", "specific_id=11&cantitate=2");
+            Assert.True((bool)withoutUser["error"]);
+            Assert.Null(withoutUser["exception"]);
         }
 
         [Fact]

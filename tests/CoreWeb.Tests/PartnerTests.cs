@@ -22,6 +22,7 @@ namespace CoreWeb.Tests
             Assert.Equal("Beta" + App.Run, (string)partner["Name"]);
             Assert.Equal(2, (int)partner["ID_PartnerStatusClient"]);
             Assert.Equal(1, (int)partner["ID_CustomersSuppliers"]);
+            Assert.False((bool)partner["PayerTVA"]);
         }
 
         [Fact]

@@ -16,10 +16,11 @@ namespace CoreWeb.Tests
             var user = App.Get("Utilizator/GetUser/" + id);
             Assert.Equal("Maria", (string)user["user"]["FirstName"]);
             Assert.Equal("admin", (string)user["user_type"]);
+            Assert.Null(user["user"]["Password"]);
         }
 
         [Fact]
-        public void LoginTakesThePasswordAddEditUserSetsAndRefusesAnother()
+        public void LoginTakesThePasswordAddEditUserSetsOrKeepsAndRefusesAnother()
         {
             int partner = App.AddPartner("Login" + App.Run, 1);
             string email = "login" + App.Run + "@x.ro";
@@ -30,7 +31,11 @@ namespace CoreWeb.Tests
             Assert.Equal(id, (int)logged["obj"]["ID_User"]);
             Assert.Equal(partner, (int)logged["obj2"]["ID_Partner"]);
 
-            var refused = App.Post("Utilizator/Login", "email=" + email + "&parola=test124");
+            App.Ok("Utilizator/AddEditUser/" + id, "email=" + email + "&parola=nou&work_date=2024-05-06");
+            App.Ok("Utilizator/AddEditUser/" + id, "email=" + email + "&prenume=Ion&work_date=2024-05-06");
+            App.Ok("Utilizator/Login", "email=" + email + "&parola=nou");
+
+            var refused = App.Post("Utilizator/Login", "email=" + email + "&parola=test123");
             Assert.True((bool)refused["error"]);
             Assert.Equal("Email or password incorrect", (string)refused["message"]);
         }

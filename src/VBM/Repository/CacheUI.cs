@@ -1,7 +1,10 @@
+using System.Web;
+
 namespace VBM.Repository
 {
     /// <summary>
-    /// What SServer.PrepareCacheUI sets for each request: services, base database, company, language and current user.
+    /// What SServer.PrepareCacheUI sets for each request: services, base database, company, language and current user;
+    /// the current user is kept with the request, so that requests of different users at once don't mix.
     /// </summary>
     public class CacheUI
     {
@@ -12,6 +15,10 @@ namespace VBM.Repository
         public string ARTSISServiceUri { get; set; }
         public VBMBase.Companie CurrentCompany { get; set; }
         public VBMBase.Language CurrentLanguage { get; set; }
-        public VBMBase.User CurrentUser { get; set; }
+        public VBMBase.User CurrentUser
+        {
+            get { return (VBMBase.User)HttpContext.Current.Items["CurrentUser"]; }
+            set { HttpContext.Current.Items["CurrentUser"] = value; }
+        }
     }
 }

@@ -7,6 +7,7 @@ namespace VBM.Repository.VBMBase
     {
         public int ID_User { get; set; }
         public string UserName { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
         public string Password { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
