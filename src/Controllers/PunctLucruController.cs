@@ -76,8 +76,8 @@ namespace CoreWeb.Controllers
                 punctLucru.LegalOfficial_PhoneNetwork = Request.Form["retea"];
 
 
-                bool adresa_indetic = CoreWeb.MaintainWeb.HelperData.ConvertBool(Request.Form["facturare_identic"]);
-                if (!adresa_indetic)
+                bool facturare_identic = CoreWeb.MaintainWeb.HelperData.ConvertBool(Request.Form["facturare_identic"]);
+                if (!facturare_identic)
                 {
                     punctLucru.ID_CityCatalogF = CoreWeb.MaintainWeb.HelperData.ConvertInt(Request.Form["localitate_f"]);
                     punctLucru.AddressFCode = Request.Form["cod_postal_f"];

@@ -231,19 +231,19 @@ namespace CoreWeb.MaintainWeb
         /// <returns></returns>
         public static int GetLocalitateID(string initial_localitate_id, string localitate, string judet, string tara)
         {
-            int aa_id = 0;
-            int.TryParse(initial_localitate_id, out aa_id);
+            int localitate_id = 0;
+            int.TryParse(initial_localitate_id, out localitate_id);
             
             int tara_id = 0;
             int.TryParse(tara, out tara_id);
 
-            if (aa_id == 0)
+            if (localitate_id == 0)
             {
                 VBM.Base.Business.MaintainCity.CityUtility cBLL = new VBM.Base.Business.MaintainCity.CityUtility();
-                aa_id = cBLL.AddCity(localitate, judet, tara_id);
+                localitate_id = cBLL.AddCity(localitate, judet, tara_id);
             }
 
-            return aa_id;
+            return localitate_id;
         }
 
         #region Convertors
@@ -261,20 +261,20 @@ namespace CoreWeb.MaintainWeb
 
         public static int ConvertInt(string input_data)
         {
-            int aa = 0;
+            int result = 0;
 
             if (input_data != null)
             {
                 input_data = input_data.Trim();
 
-                int.TryParse(input_data, out aa);
+                int.TryParse(input_data, out result);
             }
 
-            return aa;
+            return result;
         }
         public static bool ConvertBool(string input_data)
         {
-            bool aa = false;
+            bool result = false;
 
             if (input_data != null)
             {
@@ -284,24 +284,24 @@ namespace CoreWeb.MaintainWeb
                 if (input_data == "1") return true;
                 if (input_data == "true") return true;
 
-                bool.TryParse(input_data, out aa);
+                bool.TryParse(input_data, out result);
             }
 
-            return aa;
+            return result;
         }
 
         public static Decimal ConvertDecimal(string input_data)
         {
-            decimal aa = new decimal(0);
+            decimal result = new decimal(0);
 
             if (input_data != null)
             {
                 input_data = input_data.Trim().Replace(",", ".");
                 input_data = input_data.Replace(" ", "");
-                decimal.TryParse(input_data, out aa);
+                decimal.TryParse(input_data, out result);
             }
 
-            return aa;
+            return result;
         }
         #endregion
     }
