@@ -44,8 +44,7 @@ namespace CoreWeb
             {
                 int uid = CoreWeb.MaintainWeb.HelperData.ConvertInt(request.QueryString["uid"]);
 
-                VBM.Repository.VBMBase.User aa = UserUtility.GetUserbyUserId(uid);
-                VBM.Repository.CacheUI.Instance.CurrentUser = aa;
+                VBM.Repository.CacheUI.Instance.CurrentUser = UserUtility.GetUserbyUserId(uid);
 			}
 			catch (Exception)
 			{}            

@@ -46,7 +46,7 @@ namespace CoreWeb.Controllers
                 {
                     Partner partener = new PartnerUtility().GetPartnerByID(punctLucru.ID_Partner.Value);
                     partener.ID_PartnerStatusClient = 3;
-                    bool edited = new PartnerUtility().EditPartner(partener, punctLucru.ID_Partner.Value);
+                    new PartnerUtility().EditPartner(partener, punctLucru.ID_Partner.Value);
                 }
 
 
@@ -126,7 +126,7 @@ namespace CoreWeb.Controllers
 
             try
             {
-                int added = plu.AddEditPL(punctLucru);
+                plu.AddEditPL(punctLucru);
                 if (step == "1") r.AddSuccessResult("added_1", punctLucru);
                 else if (step == "2") r.AddSuccessResult("added_2", punctLucru);
                 else if (step == "edit") r.AddSuccessResult("edited", punctLucru);
@@ -169,8 +169,7 @@ namespace CoreWeb.Controllers
         public ActionResult Detalii(int id)
         {
             SServer.PrepareCacheUI(Request);
-            PunctLucru doc = new PunctLucru();
-            doc = new PuncteLucruUtility().GetPLByID(id);
+            PunctLucru doc = new PuncteLucruUtility().GetPLByID(id);
             string lista = Newtonsoft.Json.JsonConvert.SerializeObject(doc);
             return Content(lista);
         }

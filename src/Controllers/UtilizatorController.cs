@@ -79,7 +79,7 @@ namespace CoreWeb.Controllers
                 user.Phone = Request.Form["telefon"];
                 user.PhoneNetwork = Request.Form["retea"];
                 user.WorkDate = Convert.ToDateTime(Request.Form["work_date"]);
-                int set_user = UserUtility.AddEditUser(user);
+                UserUtility.AddEditUser(user);
                 r.AddSuccessResult(user);
             }
             catch (Exception ex)

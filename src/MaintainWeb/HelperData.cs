@@ -41,12 +41,10 @@ namespace CoreWeb.MaintainWeb
 
                 string fileName = "";
                 string month = DateTime.Now.ToString("yyyy-MM");
-                string xxx;
                 // pt poze cream un fisier nou
                 if (is_image)
                 {
-                    xxx = DateTime.Now.ToString("ddHHmmss");
-                    fileName = string.Format("{0}_{1}_{2}", object_id.ToString(), xxx, Path.GetFileName(file.FileName).Replace(" ", "-").ToLower());
+                    fileName = string.Format("{0}_{1}_{2}", object_id.ToString(), DateTime.Now.ToString("ddHHmmss"), Path.GetFileName(file.FileName).Replace(" ", "-").ToLower());
                 }
                 // pt restul fisierelor pastram numele original, cu id-ul si momentul in fata ca sa nu se suprascrie
                 else
@@ -124,8 +122,8 @@ namespace CoreWeb.MaintainWeb
             double nPercentW = 0;
             double nPercentH = 0;
 
-            nPercentW = ((double)Width / (double)sourceWidth);
-            nPercentH = ((double)Height / (double)sourceHeight);
+            nPercentW = ((double)Width / sourceWidth);
+            nPercentH = ((double)Height / sourceHeight);
             if (!needToFill)
             {
                 nPercent = Math.Min(nPercentH, nPercentW);
@@ -178,7 +176,7 @@ namespace CoreWeb.MaintainWeb
         {
             Bitmap bmpImage = new Bitmap(img);
             Bitmap bmpCrop = bmpImage.Clone(cropArea, bmpImage.PixelFormat);
-            return (Image)(bmpCrop);
+            return bmpCrop;
         }
         /// <summary>
         /// resize image passing image and size
@@ -195,8 +193,8 @@ namespace CoreWeb.MaintainWeb
             float nPercentW = 0;
             float nPercentH = 0;
 
-            nPercentW = ((float)size.Width / (float)sourceWidth);
-            nPercentH = ((float)size.Height / (float)sourceHeight);
+            nPercentW = ((float)size.Width / sourceWidth);
+            nPercentH = ((float)size.Height / sourceHeight);
 
             if (nPercentH < nPercentW)
                 nPercent = nPercentH;
@@ -207,19 +205,17 @@ namespace CoreWeb.MaintainWeb
             int destHeight = (int)(sourceHeight * nPercent);
 
             Bitmap b = new Bitmap(destWidth, destHeight);
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
 
-            return (Image)b;
+            return b;
         }
         public static string GetFullWebStyleFilePath(string path)
         {
-            string bb = "http://repos.example:99/media/" + path.Replace("\\","/");
-
-            return bb;
+            return "http://repos.example:99/media/" + path.Replace("\\","/");
         }
         /// <summary>
         /// GetLocalitateID
