@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using VBM.Base.Business.MaintainMedia;
 using VBM.Base.Business.MaintainUser;
 using VBM.Base.Business.MaintainPartner;
+using VBM.Base.Business.MaintainGestiune.MaintainGenericDocument;
 
 using CoreWeb.MaintainWeb;
 
@@ -108,7 +109,7 @@ namespace CoreWeb.Controllers
             {
                 VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility cBLL = new VBM.Base.Business.MaintainGestiune.MaintainGenericDocument.GenericDocumentUtility();
                 // status : confirmat-emis
-                bool edited=cBLL.EditStatusDocument(id,5);
+                bool edited=cBLL.EditStatusDocument(id,GenericDocumentUtility.StatusEmis);
                 if (edited == true)
                     sr.AddSuccessMessage("Articol adaugat la comanda");
                 else

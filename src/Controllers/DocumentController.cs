@@ -1,6 +1,7 @@
 using System;
 using System.Web.Mvc;
 using System.Collections.Generic;
+using VBM.Base.Business.MaintainGestiune.MaintainGenericDocument;
 
 namespace CoreWeb.Controllers
 {
@@ -23,7 +24,7 @@ namespace CoreWeb.Controllers
             }
             else if (status_style == "bdcuri")
             {
-                List<int> statuses = new List<int>() { 2, 3, 4, 5 };
+                List<int> statuses = new List<int>() { GenericDocumentUtility.StatusBDC, 3, 4, GenericDocumentUtility.StatusEmis };
                 list = docUtil.GetAllDocumentsByTypeAndStatus(tip, statuses);
             }
             else
